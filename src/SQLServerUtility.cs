@@ -7,7 +7,7 @@ namespace SQLSPPerformanceComparison
     {
         public static DataTable GetADataTable(SqlCommand cmd)
         {
-            SqlConnection conn = new SqlConnection();
+            using SqlConnection conn = new SqlConnection();
                 conn.ConnectionString = System.Configuration.ConfigurationSettings.AppSettings["SQLServerConnectionString"];
                 // Any connection already on the command is replaced by one built from the
                 // application settings.
