@@ -10,12 +10,12 @@ namespace SQLSPPerformanceComparison
         private DataSourceToUpload()
         {
             // A missing setting converts to 0, which leaves the table with columns but no rows.
-            int NumberOfLocation = System.Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["NoOfRowsOfDataInTheTest"]);
+            int NumberOfRows = System.Convert.ToInt32(System.Configuration.ConfigurationSettings.AppSettings["NoOfRowsOfDataInTheTest"]);
             Columns.Add("ID", System.Type.GetType("System.Int32"));
             Columns.Add("Name", System.Type.GetType("System.String"));
             Columns.Add("Score", System.Type.GetType("System.Int32"));
             Random _RandomNumberGenerator = new Random();
-            for(int i=1; i<=NumberOfLocation; i++)
+            for(int i=1; i<=NumberOfRows; i++)
             {
                 DataRow Row = NewRow();                
                 Rows.Add(Row);
